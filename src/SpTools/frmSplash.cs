@@ -76,6 +76,7 @@ namespace SpTools
 			this.Text = "frmSplash";
 			base.TopMost = true;
 			base.TransparencyKey = this.BackColor;
+			base.FormClosing += new FormClosingEventHandler(this.SplashForm_FormClosing);
 			base.Load += new System.EventHandler(this.frmSplash_Load);
 			base.Shown += new System.EventHandler(this.frmSplash_Shown);
 			base.ResumeLayout(false);
@@ -127,11 +128,14 @@ namespace SpTools
 				return;
 			}
 			this.CloseSplashScreenFlag = true;
+			// The form is disabled, and Mono ignores a close request to a disabled form.
+			base.Enabled = true;
 			base.Close();
 		}
 
 		/// <summary>
-		/// Only re-queues itself on the form's thread; on that thread it changes nothing.
+		/// Shows Text in the caption, centred; from another thread it is queued to the form's own
+		/// thread.
 		/// </summary>
 		public void UdpateStatusText(string Text)
 		{
@@ -141,9 +145,15 @@ namespace SpTools
 				{
 					Text
 				});
+				return;
 			}
+			this.label2.Text = Text;
+			this.label2.Left = (base.Width - this.label2.Width) / 2;
 		}
 
+		/// <summary>
+		/// Shows Text in the caption, coloured by its type of message.
+		/// </summary>
 		public void UdpateStatusTextWithStatus(string Text, TypeOfMessage tom)
 		{
 			if (base.InvokeRequired)
@@ -153,7 +163,10 @@ namespace SpTools
 					Text,
 					tom
 				});
+				return;
 			}
+			this.label2.ForeColor = tom == TypeOfMessage.Error ? System.Drawing.Color.Red : tom == TypeOfMessage.Warning ? System.Drawing.Color.DarkOrange : System.Drawing.Color.Green;
+			this.UdpateStatusText(Text);
 		}
 
 		/// <summary>
