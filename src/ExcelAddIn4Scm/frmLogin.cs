@@ -55,7 +55,7 @@ namespace ExcelAddIn4Scm
             InitializeComponent();
             // Unlike the default constructor, this one lets a failure here propagate to the
             // caller.
-            System.Diagnostics.FileVersionInfo version = System.Diagnostics.FileVersionInfo.GetVersionInfo(AppDomain.CurrentDomain.BaseDirectory + "ExWinner.dll");
+            System.Diagnostics.FileVersionInfo version = System.Diagnostics.FileVersionInfo.GetVersionInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExWinner.dll"));
             loginUserControl2.Initialize(m_DataLayer, ScmClient.Components.GlobalDefine.c_RegistryKey, true, "", ScmClient.Components.GlobalDefine.Application_ExeName,
                 ScmClient.Components.GlobalDefine.Application_Name, version.FileVersion, ScmClient.Components.GlobalDefine.Application_Image, false);
             loginUserControl2.LoginSuccess += new EventHandler(loginUserControl2_LoginSuccess);
