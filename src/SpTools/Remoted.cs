@@ -24,7 +24,8 @@ namespace SpTools
             // a second channel under a name already in use throws.
             props["name"] = "channel2" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
             IpcChannel channel = new IpcChannel(props, null, null);
-            ChannelServices.RegisterChannel(channel, true);
+            // Mono's IpcChannel is not securable, and asking it for security throws.
+            ChannelServices.RegisterChannel(channel, Type.GetType("Mono.Runtime") == null);
             string uniqueName = "";
             try
             {
