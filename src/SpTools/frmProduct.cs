@@ -16,8 +16,6 @@ namespace SpTools
 	{
 		private static readonly ILog log = LogManager.GetLogger(typeof(frmProduct));
 
-		private System.ComponentModel.IContainer components;
-
 		private Panel panelTop;
 
 		private Button btnAdd;
@@ -25,15 +23,6 @@ namespace SpTools
 		private DataGridView dgvProduct;
 
 		private WinnerServer _winnerServer;
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && this.components != null)
-			{
-				this.components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 
 		private void InitializeComponent()
 		{

@@ -11,9 +11,9 @@ namespace SpTools.Tests
 {
 	public class LoginTests
 	{
-		private static string Message(frmLogin login)
+		private static UniformLoginUserControl View(frmLogin login)
 		{
-			return login.Controls.OfType<LoginUserControl2>().Single().uniformLoginUserControl1.labelMessage.Text;
+			return login.Controls.OfType<LoginUserControl2>().Single().uniformLoginUserControl1;
 		}
 
 		[Fact]
@@ -23,15 +23,15 @@ namespace SpTools.Tests
 			try
 			{
 				Assert.Equal(DialogResult.OK, new frmLogin("demo", "admin", "123456").DialogResult);
-				Assert.Equal("demo", new frmLogin().Controls.OfType<LoginUserControl2>().Single().uniformLoginUserControl1.textBoxTenant.Text);
+				Assert.Equal("demo", View(new frmLogin()).textBoxTenant.Text);
 
 				frmLogin refused = new frmLogin("demo", "admin", "654321");
 				Assert.NotEqual(DialogResult.OK, refused.DialogResult);
-				Assert.Equal("租户、用户名或密码错误", Message(refused));
+				Assert.Equal("租户、用户名或密码错误", View(refused).labelMessage.Text);
 
 				frmLogin empty = new frmLogin("demo", "", "123456");
 				Assert.NotEqual(DialogResult.OK, empty.DialogResult);
-				Assert.Equal("请输入租户、用户名和密码", Message(empty));
+				Assert.Equal("请输入租户、用户名和密码", View(empty).labelMessage.Text);
 			}
 			finally
 			{
