@@ -262,7 +262,10 @@ namespace SpTools
 
         public void Send(frmProduct frmProduct, string str)
         {
-            if (_tcpClient != null && _tcpClient.Connected && _networkStream != null)
+            // Connected tells only how the last operation went: a socket that polls readable with
+            // nothing to read has been closed by the client.
+            if (_tcpClient != null && _tcpClient.Connected && _networkStream != null &&
+                !(_tcpClient.Client.Poll(0, SelectMode.SelectRead) && _tcpClient.Available == 0))
             {
                 // Encode the data string into a byte array.
                 byte[] msg = System.Text.Encoding.UTF8.GetBytes(str + "\0");

@@ -65,6 +65,7 @@ namespace SpTools.Tests
 			ui.SetApartmentState(ApartmentState.STA);
 			ui.Start();
 			Assert.True(shown.WaitOne(30000));
+			Button add = form.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single();
 			using (TcpClient flash = new TcpClient("127.0.0.1", 18585))
 			{
 				// The server takes the client on its own accept thread.
@@ -75,12 +76,24 @@ namespace SpTools.Tests
 					grid.ClearSelection();
 					grid.Rows[0].Selected = true;
 					grid.Rows[2].Selected = true;
-					form.Controls.OfType<Panel>().Single().Controls.OfType<Button>().Single().PerformClick();
+					add.PerformClick();
 				});
 				DataSet sent = new DataSet();
 				sent.ReadXml(new StringReader(ReadToZero(flash.GetStream())));
 				Assert.Equal(new[] { "A1", "C3" }, sent.Tables["Part"].Rows.Cast<DataRow>().Select(row => (string)row["型号"]));
 			}
+			// Once the page has left, Add asks for it again instead of writing to the closed socket.
+			Thread.Sleep(500);
+			IAsyncResult clicked = form.BeginInvoke((MethodInvoker)add.PerformClick);
+			Form box = null;
+			for (int i = 0; i < 50 && box == null; i++)
+			{
+				Thread.Sleep(200);
+				form.Invoke((MethodInvoker)delegate { box = Application.OpenForms.Cast<Form>().FirstOrDefault(open => open.Text == "提示"); });
+			}
+			Assert.NotNull(box);
+			box.Invoke((MethodInvoker)box.Close);
+			form.EndInvoke(clicked);
 			form.Invoke((MethodInvoker)form.Close);
 			Assert.True(ui.Join(10000));
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 18585);
