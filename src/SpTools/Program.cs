@@ -68,7 +68,8 @@ namespace SpTools
                         ShowWindowAsync(hwnd, SW_NORMAL);//显示 如果窗口被最小化，激活它
                         SetForegroundWindow(hwnd);//设置窗口焦点
 
-                        _frmProduct.InitWinnerServer();
+                        // The form belongs to the first copy, which keeps its server; none is made here.
+                        _frmProduct?.InitWinnerServer();
                         // Ends this second process so only the first copy keeps running.
                         Environment.Exit(0);
                     }
@@ -116,7 +117,7 @@ namespace SpTools
                 {
                     //确保例程从EXE文件运行
                     if (System.Reflection.Assembly.GetExecutingAssembly().Location.Replace("/", "\\") ==
-                        current.MainModule.FileName)
+                        process.MainModule.FileName)
                     {
                         //返回另一个例程实例
                         return process;
