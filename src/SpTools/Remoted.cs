@@ -34,6 +34,7 @@ namespace SpTools
                 if (myhklm != null)
                 {
                     uniqueName = (string)myhklm.GetValue("ExWinnerChannel");
+                    myhklm.Close();
                 }
             }
             catch
@@ -44,13 +45,20 @@ namespace SpTools
             // call.
             if (string.IsNullOrEmpty(uniqueName))
             {
+                ChannelServices.UnregisterChannel(channel);
                 return false;
             }
             // GetObject only builds a proxy, so an absent server surfaces as an exception on the
             // next line.
             IRemoteObject timeGetter = (IRemoteObject)Activator.GetObject(typeof(IRemoteObject), "ipc://" + uniqueName + "/ExWinnerRemoteObject.rem");
-            timeGetter.InsertExWinner(spData);
-            ChannelServices.UnregisterChannel(channel);
+            try
+            {
+                timeGetter.InsertExWinner(spData);
+            }
+            finally
+            {
+                ChannelServices.UnregisterChannel(channel);
+            }
             return true;
         }
     }
