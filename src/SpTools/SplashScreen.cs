@@ -24,14 +24,14 @@ namespace SpTools {
         shown.Reset();
       }
     }
-    public static void UdpateStatusText(string Text) {
+    public static void UpdateStatusText(string Text) {
       if(sf != null) {
-        sf.UdpateStatusText(Text);
+        sf.UpdateStatusText(Text);
       }
     }
-    public static void UdpateStatusTextWithStatus(string Text, TypeOfMessage tom) {
+    public static void UpdateStatusTextWithStatus(string Text, TypeOfMessage tom) {
       if(sf != null) {
-        sf.UdpateStatusTextWithStatus(Text, tom);
+        sf.UpdateStatusTextWithStatus(Text, tom);
       }
     }
   }

@@ -79,11 +79,11 @@ namespace SpTools
 			splashThread.IsBackground = true;
 			splashThread.Start();
 			this.InitializeComponent();
-			SplashScreen.UdpateStatusText("正在读取元件列表");
+			SplashScreen.UpdateStatusText("正在读取元件列表");
 			DataSet products = new DataSet();
 			products.ReadXml(Args.Length > 0 ? Args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "products.xml"));
 			this.dgvProduct.DataSource = products.Tables[0];
-			SplashScreen.UdpateStatusTextWithStatus("已读取" + products.Tables[0].Rows.Count + "个元件", TypeOfMessage.Success);
+			SplashScreen.UpdateStatusTextWithStatus("已读取" + products.Tables[0].Rows.Count + "个元件", TypeOfMessage.Success);
 		}
 
 		/// <summary>
@@ -100,7 +100,7 @@ namespace SpTools
 
 		private void frmProduct_Load(object sender, EventArgs e)
 		{
-			SplashScreen.UdpateStatusText("正在启动天下选型服务");
+			SplashScreen.UpdateStatusText("正在启动天下选型服务");
 			this.InitWinnerServer();
 		}
 

@@ -137,11 +137,11 @@ namespace SpTools
 		/// Shows Text in the caption, centred; from another thread it is queued to the form's own
 		/// thread.
 		/// </summary>
-		public void UdpateStatusText(string Text)
+		public void UpdateStatusText(string Text)
 		{
 			if (base.InvokeRequired)
 			{
-				base.BeginInvoke(new frmSplash.StringParameterDelegate(this.UdpateStatusText), new object[]
+				base.BeginInvoke(new frmSplash.StringParameterDelegate(this.UpdateStatusText), new object[]
 				{
 					Text
 				});
@@ -154,11 +154,11 @@ namespace SpTools
 		/// <summary>
 		/// Shows Text in the caption, coloured by its type of message.
 		/// </summary>
-		public void UdpateStatusTextWithStatus(string Text, TypeOfMessage tom)
+		public void UpdateStatusTextWithStatus(string Text, TypeOfMessage tom)
 		{
 			if (base.InvokeRequired)
 			{
-				base.BeginInvoke(new frmSplash.StringParameterWithStatusDelegate(this.UdpateStatusTextWithStatus), new object[]
+				base.BeginInvoke(new frmSplash.StringParameterWithStatusDelegate(this.UpdateStatusTextWithStatus), new object[]
 				{
 					Text,
 					tom
@@ -166,7 +166,7 @@ namespace SpTools
 				return;
 			}
 			this.label2.ForeColor = tom == TypeOfMessage.Error ? System.Drawing.Color.Red : tom == TypeOfMessage.Warning ? System.Drawing.Color.DarkOrange : System.Drawing.Color.Green;
-			this.UdpateStatusText(Text);
+			this.UpdateStatusText(Text);
 		}
 
 		/// <summary>

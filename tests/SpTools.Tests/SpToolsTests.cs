@@ -131,7 +131,7 @@ namespace SpTools.Tests
 
 			using (frmSplash splash = new frmSplash())
 			{
-				splash.UdpateStatusTextWithStatus("读取失败", TypeOfMessage.Error);
+				splash.UpdateStatusTextWithStatus("读取失败", TypeOfMessage.Error);
 				Label caption = splash.Controls.OfType<Label>().Single();
 				Assert.Equal("读取失败", caption.Text);
 				Assert.Equal(Color.Red, caption.ForeColor);
