@@ -16,13 +16,13 @@ namespace SpTools
         #region Private Field
 
         private TcpClient _tcpClient;
-        private TcpClient _tcpClient2;
+        private TcpClient _policyClient;
 
         private NetworkStream _networkStream;
-        private NetworkStream _networkStream2;
+        private NetworkStream _policyStream;
 
         private TcpListener _listener;
-        private TcpListener _listener2;
+        private TcpListener _policyListener;
 
         private static readonly ILog log = LogManager.GetLogger(typeof(WinnerServer));
 
@@ -37,8 +37,8 @@ namespace SpTools
                 {
                     // Has its own try block so a failed bind on 843 is logged and the bridge on
                     // 18585 still starts.
-                    _listener2 = new TcpListener(new IPEndPoint(IPAddress.Parse("127.0.0.1"), 843));
-                    _listener2.Start();
+                    _policyListener = new TcpListener(new IPEndPoint(IPAddress.Parse("127.0.0.1"), 843));
+                    _policyListener.Start();
                     Thread listenPolicyFileRequest = new Thread(PolicyFileRequest);
                     listenPolicyFileRequest.Start();
                 }
@@ -73,28 +73,28 @@ namespace SpTools
                 // reply.
                 while (true)
                 {
-                    _tcpClient2 = _listener2.AcceptTcpClient();
-                    if (_tcpClient2.Connected)
+                    _policyClient = _policyListener.AcceptTcpClient();
+                    if (_policyClient.Connected)
                     {
-                        _networkStream2 = _tcpClient2.GetStream();
+                        _policyStream = _policyClient.GetStream();
                         try
                         {
                             //获取client发送的字节
-                            string clientSent = Receive(_networkStream2);
+                            string clientSent = Receive(_policyStream);
                             // Case-insensitive match on the request tag, which arrives without its
                             // terminating zero byte.
                             if (clientSent.ToLower().StartsWith("<policy-file-request/>"))
                             {
-                                string sendBytes = "<?xml version=\"1.0\"?>" +
+                                string policy = "<?xml version=\"1.0\"?>" +
                                    "    <cross-domain-policy>" +
                                    "    <site-control permitted-cross-domain-policies=\"master-only\"/>" +
                                    "    <allow-access-from domain=\"*\" to-ports=\"18585\" />" +
                                    "</cross-domain-policy>\0";
 
                                 // Encode the data string into a byte array.
-                                Byte[] recStringToBytes = System.Text.Encoding.UTF8.GetBytes(sendBytes);
+                                Byte[] policyBytes = System.Text.Encoding.UTF8.GetBytes(policy);
                                 // Send the data to the connected TcpServer.
-                                _networkStream2.Write(recStringToBytes, 0, recStringToBytes.Length);
+                                _policyStream.Write(policyBytes, 0, policyBytes.Length);
                             }
                         }
                         catch (Exception exc)
@@ -103,14 +103,14 @@ namespace SpTools
                         }
                         finally
                         {
-                            if (_networkStream2 != null)
+                            if (_policyStream != null)
                             {
-                                _networkStream2.Dispose();
+                                _policyStream.Dispose();
                             }
 
-                            if (_tcpClient2 != null)
+                            if (_policyClient != null)
                             {
-                                _tcpClient2.Close();
+                                _policyClient.Close();
                             }
                         }
                     }
@@ -158,18 +158,18 @@ namespace SpTools
         /// </summary>
         private string Receive(NetworkStream streamToClient)
         {
-            string strBinary = "";
+            string received = "";
 
             int b = streamToClient.ReadByte();
 
             while (b > 0)
             {
-                strBinary += (char)b;
+                received += (char)b;
 
                 b = streamToClient.ReadByte();
             }
 
-            return strBinary;
+            return received;
         }
 
         private void Close()
@@ -207,25 +207,25 @@ namespace SpTools
         /// </summary>
         public void Dispose()
         {
-            if (_networkStream2 != null)
+            if (_policyStream != null)
             {
                 try
                 {
-                    _networkStream2.Close();
-                    _networkStream2.Dispose();
-                    _networkStream2 = null;
+                    _policyStream.Close();
+                    _policyStream.Dispose();
+                    _policyStream = null;
                 }
                 catch (Exception ex)
                 {
                     log.Error(ex);
                 }
             }
-            if (_tcpClient2 != null)
+            if (_policyClient != null)
             {
                 try
                 {
-                    _tcpClient2.Close();
-                    _tcpClient2 = null;
+                    _policyClient.Close();
+                    _policyClient = null;
                 }
                 catch (Exception ex)
                 {
@@ -234,10 +234,10 @@ namespace SpTools
             }
             try
             {
-                if (_listener2 != null)
+                if (_policyListener != null)
                 {
-                    _listener2.Stop();
-                    _listener2 = null;
+                    _policyListener.Stop();
+                    _policyListener = null;
                 }
             }
             catch (Exception ex)
