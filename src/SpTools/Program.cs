@@ -79,9 +79,9 @@ namespace SpTools
                     }
                 }
             }
-            catch (Exception return_ex)
+            catch (Exception ex)
             {
-                log.Error(return_ex);
+                log.Error(ex);
             }
         }
 
@@ -93,9 +93,9 @@ namespace SpTools
                 // Blocks until the main form closes.
                 Application.Run(_frmProduct);
             }
-            catch (Exception return_ex)
+            catch (Exception ex)
             {
-                log.Error(return_ex);
+                log.Error(ex);
             }
         }
 

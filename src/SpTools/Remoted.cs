@@ -29,12 +29,11 @@ namespace SpTools
             string uniqueName = "";
             try
             {
-                RegistryKey hklm = Registry.CurrentUser;
-                RegistryKey myhklm = hklm.OpenSubKey("Software\\Microsoft\\SuperProduct", true);
-                if (myhklm != null)
+                RegistryKey superProductKey = Registry.CurrentUser.OpenSubKey("Software\\Microsoft\\SuperProduct", true);
+                if (superProductKey != null)
                 {
-                    uniqueName = (string)myhklm.GetValue("ExWinnerChannel");
-                    myhklm.Close();
+                    uniqueName = (string)superProductKey.GetValue("ExWinnerChannel");
+                    superProductKey.Close();
                 }
             }
             catch
@@ -50,10 +49,10 @@ namespace SpTools
             }
             // GetObject only builds a proxy, so an absent server surfaces as an exception on the
             // next line.
-            IRemoteObject timeGetter = (IRemoteObject)Activator.GetObject(typeof(IRemoteObject), "ipc://" + uniqueName + "/ExWinnerRemoteObject.rem");
+            IRemoteObject remoteObject = (IRemoteObject)Activator.GetObject(typeof(IRemoteObject), "ipc://" + uniqueName + "/ExWinnerRemoteObject.rem");
             try
             {
-                timeGetter.InsertExWinner(spData);
+                remoteObject.InsertExWinner(spData);
             }
             finally
             {
